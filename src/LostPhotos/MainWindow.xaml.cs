@@ -17,6 +17,7 @@ namespace LostPhotos
 
         public MainWindow()
         {
+            InitializeComponent();
         }
 
         private void Window_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

@@ -428,7 +428,7 @@ namespace LostPhotos
                 bi3.EndInit();
                 // The fade starts from opacity 0 before the new source is set, so the new photo
                 // fades in.
-                myStoryboard.Begin(image1);
+                ((Storyboard)image1.Resources["FadeInStoryboard"]).Begin(image1);
                 image1.Source = bi3;
 
                 ImagesListBox.ScrollIntoView(ImagesListBox.Items[ImagesListBox.SelectedIndex]);
