@@ -19,7 +19,7 @@ namespace LostPhotos.Tests
 
         public readonly int Port = FreePort();
         private readonly string _root = Path.Combine(Path.GetTempPath(), "dovecot-" + Guid.NewGuid().ToString("N"));
-        private readonly Process _dovecot;
+        private Process _dovecot;
 
         public DovecotServer()
         {
@@ -55,6 +55,11 @@ service imap-login {{
 ", _root, Port));
             Run("chmod", "755 " + _root);
             Run("chown", "dovecot:dovecot " + Path.Combine(_root, "home"));
+            Start();
+        }
+
+        public void Start()
+        {
             _dovecot = Process.Start(new ProcessStartInfo("dovecot", "-F -c " + Path.Combine(_root, "dovecot.conf")) { UseShellExecute = false });
             for (var attempt = 0; ; attempt++)
             {
@@ -92,10 +97,20 @@ service imap-login {{
             Process.Start(new ProcessStartInfo(command, arguments) { UseShellExecute = false }).WaitForExit();
         }
 
-        public void Dispose()
+        /// <summary>
+        /// Ends the server and with it every open connection.
+        /// </summary>
+        public void Stop()
         {
+            // Sessions outlive their master process: they are ended first.
+            Run("pkill", "-KILL -P " + _dovecot.Id);
             Run("kill", _dovecot.Id.ToString());
             _dovecot.WaitForExit(10000);
+        }
+
+        public void Dispose()
+        {
+            Stop();
             Directory.Delete(_root, true);
         }
     }

@@ -100,6 +100,21 @@ namespace LostPhotos.Tests
         }
 
         [Fact]
+        public void ALostConnectionIsMadeAgainAndTheSearchGoesOn()
+        {
+            var search = new Search();
+            var imap = new ImapConnect();
+            // The server goes down after the first photo; it is back once the first reconnect has
+            // failed with error 6.
+            imap.OnPhotoFind += (path, total) => { if (search.Paths.Count == 0) _server.Stop(); search.Paths.Add(path); };
+            imap.OnError += (code, message) => { if (search.Errors.Count == 0) _server.Start(); search.Errors.Add(code); };
+            imap.SearchImages(NewDirectory(), "127.0.0.1", _server.Port, "found@test", DovecotServer.Password, true, false, false, false, CheckAfter);
+
+            Assert.Equal(new[] { ErrorHelper.ReConnectImapFailed }, search.Errors);
+            Assert.Equal(2, search.Paths.Count);
+        }
+
+        [Fact]
         public void GifsSmallImagesAndOldMailAreSkippedWhenAsked()
         {
             var search = Run(NewDirectory(), "filters@test", _server.Port, DovecotServer.Password, true, true, true, true);
