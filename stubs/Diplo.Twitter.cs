@@ -77,13 +77,14 @@ namespace Diplo.Twitter
                 lock (Verifiers) Verifiers.TryGetValue(token, out expected);
             if (expected == null || expected != verifier)
                 return new OAuthAccessResponse { StatusCode = HttpStatusCode.Unauthorized };
+            var userId = Math.Abs(token.GetHashCode());
             return new OAuthAccessResponse
                        {
                            StatusCode = HttpStatusCode.OK,
-                           ScreenName = "user" + Math.Abs(token.GetHashCode()),
+                           ScreenName = "user" + userId,
                            Token = token + "-" + verifier,
                            TokenSecret = verifier + "-" + _consumerSecret,
-                           UserID = Math.Abs(token.GetHashCode())
+                           UserID = userId
                        };
         }
 
