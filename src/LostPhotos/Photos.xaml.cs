@@ -213,14 +213,14 @@ namespace LostPhotos
                     File.Delete(photo);
                     return false;
                 }
-                var fstream = new FileStream(photo + "-thumb", FileMode.Create);
+                using (var fstream = new FileStream(photo + "-thumb", FileMode.Create))
+                {
+                    var encoder = new JpegBitmapEncoder();
+                    encoder.QualityLevel = 100;
+                    encoder.Frames.Add(BitmapFrame.Create(image));
 
-                var encoder = new JpegBitmapEncoder();
-                encoder.QualityLevel = 100;
-                encoder.Frames.Add(BitmapFrame.Create(image));
-
-                encoder.Save(fstream);
-                fstream.Close();
+                    encoder.Save(fstream);
+                }
 
                 var attempt = 0;
                 var fileok = false;
@@ -448,8 +448,9 @@ namespace LostPhotos
             {
                 Process.Start(path);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Log.Error(ex);
             }
         }
 
@@ -616,9 +617,10 @@ namespace LostPhotos
                 {
                     MessageText.Text = Properties.Resources.StoppingProcess;                    
                     // A suspended thread is resumed before Abort so that the abort is delivered to
-                    // a running thread.
-                    if (_updaterThread.ThreadState == System.Threading.ThreadState.Suspended ||
-                        _updaterThread.ThreadState == System.Threading.ThreadState.SuspendRequested)
+                    // a running thread. ThreadState is a set of flags: a thread suspended while it
+                    // waits or sleeps is also WaitSleepJoin.
+                    if ((_updaterThread.ThreadState & (System.Threading.ThreadState.Suspended |
+                        System.Threading.ThreadState.SuspendRequested)) != 0)
                         _updaterThread.Resume();
                     _updaterThread.Abort();
                 }
@@ -648,7 +650,7 @@ namespace LostPhotos
             {
                 var position = FaceBookButton.TransformToAncestor(this).Transform(new Point(0, 0));
                 _descriptionwindow.Top = position.Y - _descriptionwindow.Height + Top + 10;
-                _descriptionwindow.Left = position.X + Left;
+                _descriptionwindow.Left = position.X + Left - 15;
             }
         }
 
