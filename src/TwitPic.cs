@@ -167,7 +167,7 @@ public class TwitPic
         catch (Exception ex)
         {
             if (OnError != null)
-                OnError(4, ErrorHelper.GetMessage(4), ex);
+                OnError(ErrorHelper.ErrorUploadPhoto, ErrorHelper.GetMessage(ErrorHelper.ErrorUploadPhoto), ex);
             Log.Error(ex);
         }
     }
@@ -256,7 +256,7 @@ public class TwitPic
         else
         {
             if (OnError != null)
-                OnError(4, ErrorHelper.GetMessage(4), response.InnerException);
+                OnError(ErrorHelper.ErrorUploadPhoto, ErrorHelper.GetMessage(ErrorHelper.ErrorUploadPhoto), response.InnerException);
             Log.Error(response.InnerException);
         }
 

@@ -124,11 +124,11 @@ namespace LostPhotos
             MessageText.Text = message;
             switch (codeError)
             {
-                case 2: ShowMainWindow();
+                case ErrorHelper.ConnectEmailFailed: ShowMainWindow();
                     var alertWindow = new Alert { Message = message };
                     alertWindow.Show();
                     break;
-                case 1: ShowMainWindow();
+                case ErrorHelper.ConnectImapFailed: ShowMainWindow();
                     var nopassWindow = new Alert { Message = message };
                     nopassWindow.Show();
                     break;
@@ -283,7 +283,7 @@ namespace LostPhotos
                     // Error codes 1 and 2 close this window inside ShowMessage. Code 6 pauses the
                     // search instead, so it can be resumed or started over.
                     MessageText.Dispatcher.BeginInvoke(new Action<int, string>(ShowMessage), codeError, message);
-                    if (codeError == 6)
+                    if (codeError == ErrorHelper.ReConnectImapFailed)
                     {
                         try
                         {
@@ -339,7 +339,7 @@ namespace LostPhotos
             {
                 // Code 7 pauses the search. The alert is modal, so this window waits until it is
                 // dismissed.
-                ErrorPause(7);
+                ErrorPause(ErrorHelper.HighBandwidth);
                 var nobandwith = new Alert {Message = Properties.Resources.HighBandwidth};
                 nobandwith.ShowDialog();
             }

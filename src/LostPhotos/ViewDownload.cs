@@ -37,7 +37,7 @@ namespace LostPhotos
             catch (Exception ex)
             {
                 Log.Error("get files error", ex);
-                if (OnError != null) OnError(5, ErrorHelper.GetMessage(5));
+                if (OnError != null) OnError(ErrorHelper.ViewDirectoryFailed, ErrorHelper.GetMessage(ErrorHelper.ViewDirectoryFailed));
                 return;
             }
             if (OnMessage != null) OnMessage(Resources.ListFilesGotSuccess);
