@@ -38,7 +38,7 @@ namespace LostPhotos
 
         private readonly string _userName;
         private readonly string _password;
-        private readonly bool _ignoreLess20K;
+        private readonly bool _ignoreLess8K;
         private readonly bool _ignoreGif;
         private readonly DateTime _checkAfter;
         private readonly bool _checkAfterDate;
@@ -53,12 +53,12 @@ namespace LostPhotos
         private int _oldSelectIndex = -1;
         private readonly bool _bNewFind;
 
-        public Photos(string userName, string password, bool bNewFind, bool ignoreLess20K, bool ignoreGif, bool checkAfterDate, DateTime checkAfter)
+        public Photos(string userName, string password, bool bNewFind, bool ignoreLess8K, bool ignoreGif, bool checkAfterDate, DateTime checkAfter)
         {
             _userName = userName;
             _password = password;
             _bNewFind = bNewFind;
-            _ignoreLess20K = ignoreLess20K;
+            _ignoreLess8K = ignoreLess8K;
             _ignoreGif = ignoreGif;
             _checkAfterDate = checkAfterDate;
             _checkAfter = checkAfter;
@@ -321,7 +321,7 @@ namespace LostPhotos
                     ImapConnectionHelper.Server(_userName),
                     ImapConnectionHelper.Port(_userName),
                     _userName, _password, _bNewFind,
-                    _ignoreLess20K,
+                    _ignoreLess8K,
                     _ignoreGif,
                     _checkAfterDate,
                     _checkAfter);
@@ -340,8 +340,8 @@ namespace LostPhotos
                 // Code 7 pauses the search. The alert is modal, so this window waits until it is
                 // dismissed.
                 ErrorPause(ErrorHelper.HighBandwidth);
-                var nobandwith = new Alert {Message = Properties.Resources.HighBandwidth};
-                nobandwith.ShowDialog();
+                var bandwidthAlert = new Alert {Message = Properties.Resources.HighBandwidth};
+                bandwidthAlert.ShowDialog();
             }
         }
 
@@ -367,14 +367,13 @@ namespace LostPhotos
         public bool IsItemVisible(ListBox lb, int index)
         {
             if (lb.Items.Count == 0 || _vsp == null) return false;
-            var scrollViewer = _vsp;
             // With CanContentScroll set, the VirtualizingStackPanel scrolls by item, so
             // HorizontalOffset and ViewportWidth count items, not pixels. For example, offset 12
             // and viewport 5 mean items 12 to 16 are in view.
-            var ListBoxFirstVisibleIndex = (int)scrollViewer.HorizontalOffset;
-            var ListBoxLastVisibileIndex = ListBoxFirstVisibleIndex + (int)scrollViewer.ViewportWidth;
+            var firstVisibleIndex = (int)_vsp.HorizontalOffset;
+            var lastVisibleIndex = firstVisibleIndex + (int)_vsp.ViewportWidth;
 
-            if (index >= ListBoxFirstVisibleIndex && index < ListBoxLastVisibileIndex) return true;
+            if (index >= firstVisibleIndex && index < lastVisibleIndex) return true;
             return false;
         }
 
@@ -387,11 +386,7 @@ namespace LostPhotos
         public int ToItemVisible(ListBox lb)
         {
             if (lb.Items.Count == 0 || _vsp == null) return -1;
-            var scrollViewer = _vsp;
-            var ListBoxFirstVisibleIndex = (int)scrollViewer.HorizontalOffset;
-            var ListBoxLastVisibileIndex = ListBoxFirstVisibleIndex + (int)scrollViewer.ViewportWidth;
-
-            return ListBoxLastVisibileIndex;
+            return (int)_vsp.HorizontalOffset + (int)_vsp.ViewportWidth;
         }
 
         private void ArrowRightButton_Click(object sender, RoutedEventArgs e)
@@ -422,14 +417,14 @@ namespace LostPhotos
 
             try
             {
-                var bi3 = new BitmapImage();
-                bi3.BeginInit();
-                bi3.UriSource = new Uri(ImagesListBox.SelectedItem.ToString(), UriKind.Absolute);
-                bi3.EndInit();
+                var bitmap = new BitmapImage();
+                bitmap.BeginInit();
+                bitmap.UriSource = new Uri(ImagesListBox.SelectedItem.ToString(), UriKind.Absolute);
+                bitmap.EndInit();
                 // The fade starts from opacity 0 before the new source is set, so the new photo
                 // fades in.
                 ((Storyboard)image1.Resources["FadeInStoryboard"]).Begin(image1);
-                image1.Source = bi3;
+                image1.Source = bitmap;
 
                 ImagesListBox.ScrollIntoView(ImagesListBox.Items[ImagesListBox.SelectedIndex]);
                 // An open description window follows the selection.
