@@ -47,7 +47,7 @@ public class TwitPic
     /// screen name, token, token secret and user id left empty. It overwrites any existing file, so
     /// it is only called when none exists.
     /// </summary>
-    private void CreateAothFile(string username)
+    private void CreateOAuthFile(string username)
     {
         StringBuilder sb = new StringBuilder(@"<?xml version=""1.0"" encoding=""utf-8"" standalone=""yes""?>");
         sb.Append("<oauth>");
@@ -83,7 +83,7 @@ public class TwitPic
             IOAuthData oauthData = new OAuthXmlData();
 
             if (!File.Exists(ConstantsHelper.GetOauthFile(username)))
-                CreateAothFile(username);
+                CreateOAuthFile(username);
 
 
             // A file that fails to load ends as a cancellation through OnFinish, not through
@@ -117,7 +117,7 @@ public class TwitPic
 
                 oAuth.CallBackUrl = "http://localhost/OAuthVerifier.aspx";
                 var authenticationToken = oAuth.GetAuthenticationToken();
-                var url2 = oAuth.GetAuthorisationUrl(authenticationToken);
+                var authorisationUrl = oAuth.GetAuthorisationUrl(authenticationToken);
 
                 // The dialog gets the same OAuth file path; the file is reloaded after it closes
                 // so tokens written there are picked up.
@@ -128,7 +128,7 @@ public class TwitPic
 
                 Log.Debug("Login to twitter..");
 
-                auth.webBrowser1.Navigate(url2);
+                auth.webBrowser1.Navigate(authorisationUrl);
                 // ShowDialog returns bool?, so both false and null count as cancelled.
                 if (auth.ShowDialog() == true)
                 {
@@ -237,7 +237,7 @@ public class TwitPic
             OnProcess(75, 100, LostPhotos.Properties.Resources.UploadingTwitter);
         // EndRequest blocks until the server answers, so this call does not return before Callback
         // has had the response.
-        var response = client.EndRequest(asyncHandle);
+        client.EndRequest(asyncHandle);
     }
 
 

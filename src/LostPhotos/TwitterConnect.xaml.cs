@@ -36,7 +36,6 @@ namespace LostPhotos
 			if (e.Uri.LocalPath == "/OAuthVerifier.aspx")
 			{
 				IOAuthData oauthData = new OAuthXmlData();
-				bool isAuthorized = false;
 				// The file must already hold a non-empty ConsumerKey. If not, the window closes
 				// without DialogResult, so ShowDialog returns false.
 				if (oauthData.Load(_xmlPath))
@@ -49,7 +48,6 @@ namespace LostPhotos
 						if (response.StatusCode == System.Net.HttpStatusCode.OK)
 						{
 							oauth.SaveValidatedDataFromResponse(oauthData, response);
-							isAuthorized = true;
 							DialogResult = true;
 						}
 					}
