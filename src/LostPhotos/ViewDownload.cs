@@ -1,12 +1,7 @@
 using System;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Threading;
-using System.Windows;
-using System.Drawing.Design;
-using System.ComponentModel.Design;
 using LostPhotos.Properties;
-using SearchOption = System.IO.SearchOption;
 
 namespace LostPhotos
 {
