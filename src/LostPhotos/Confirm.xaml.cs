@@ -9,11 +9,7 @@ namespace LostPhotos
 		public static DependencyProperty ConfirmMessageProperty = DependencyProperty.Register("ConfirmMessage", typeof(string), typeof(Confirm));
 		public static DependencyProperty CaptionProperty = DependencyProperty.Register("Caption", typeof(string), typeof(Confirm));
 		public static DependencyProperty OkTextProperty = DependencyProperty.Register("OkText", typeof(string), typeof(Confirm));
-		/// <summary>
-		/// Registered as "CancelText", which is the name the XAML binds to; the registered name,
-		/// not this field's name, must match the binding.
-		/// </summary>
-		public static DependencyProperty CancelProperty = DependencyProperty.Register("CancelText", typeof(string), typeof(Confirm));
+		public static DependencyProperty CancelTextProperty = DependencyProperty.Register("CancelText", typeof(string), typeof(Confirm));
 
 		[System.ComponentModel.Bindable(true)]
 		public string OkText
@@ -25,8 +21,8 @@ namespace LostPhotos
 		[System.ComponentModel.Bindable(true)]
 		public string CancelText
 		{
-			get { return (string)GetValue(CancelProperty); }
-			set { SetValue(CancelProperty, value); }
+			get { return (string)GetValue(CancelTextProperty); }
+			set { SetValue(CancelTextProperty, value); }
 		}
 
 		[System.ComponentModel.Bindable(true)]

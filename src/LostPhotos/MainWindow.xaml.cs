@@ -75,15 +75,15 @@ namespace LostPhotos
             // to start over. Closing the dialog counts as declining, so start is false.
             if (Directory.Exists(ConstantsHelper.GetImapDirectoryName(login.Text)))
             {
-                var c = new Confirm { ConfirmMessage = Properties.Resources.StartOverConfirm, Caption = Properties.Resources.StartOverCaption, OkText = Properties.Resources.StartOverOK, CancelText = Properties.Resources.StartOverCancel };
+                var confirmWindow = new Confirm { ConfirmMessage = Properties.Resources.StartOverConfirm, Caption = Properties.Resources.StartOverCaption, OkText = Properties.Resources.StartOverOK, CancelText = Properties.Resources.StartOverCancel };
                 // The point is relative to this window, so Top and Left are added to place the
                 // dialog on screen near the button.
                 var point = FindPhotosButton.TransformToAncestor(this).Transform(new Point(0, 0));
 
-                c.Top = point.Y - c.Height + Top + 45;
-                c.Left = point.X + Left - 250;
+                confirmWindow.Top = point.Y - confirmWindow.Height + Top + 45;
+                confirmWindow.Left = point.X + Left - 250;
 
-                var confirm = c.ShowDialog();
+                var confirm = confirmWindow.ShowDialog();
 
                 if (!confirm.HasValue || !confirm.Value) start = false;
             }
@@ -140,10 +140,7 @@ namespace LostPhotos
             }
             else
             {
-                var photosView = new Photos("")
-                                     {
-
-                                     };
+                var photosView = new Photos("");
                 photosView.Show();
 
                 photosView.ViewDownloaded();
